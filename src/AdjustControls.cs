@@ -73,7 +73,7 @@ namespace ModelViewer {
         public const double JogTranRange = 10.0;
         public const double JogScaleRange = 0.20;
 
-        private TreeViewer treeViewer = null;
+        private TreeViewer.TreeViewer treeViewer = null;
 
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
         Stopwatch stopwatch = new Stopwatch();
@@ -104,7 +104,7 @@ namespace ModelViewer {
         }
 
         [Browsable(false)]
-        public TreeViewer TreeViewer {
+        public TreeViewer.TreeViewer TreeViewer {
             get { return treeViewer; }
             set { 
                 treeViewer = value;

@@ -141,42 +141,12 @@ namespace ModelViewer
 
 				xml.WriteStartElement("mesh");
 
-				// Any mesh whose name has at least one tag has its specular or transmission value
-				// replaced. Values that are not overwritten carry over from earlier meshes, and
-				// both are cleared only when a name has no tags at all.
-				MatchCollection matches = Regex.Matches(mesh.Name, pattern);
-				if (matches.Count > 0)
+				if (Regex.Matches(mesh.Name, pattern).Count > 0)
 				{
-					foreach (Match match in matches)
-					{
-						MatchCollection matches2 = Regex.Matches(match.Value, @"([0-9]?\.[0-9]+)[,\) ]");
-						// An e(x) tag gives fewer than three numbers, so it is skipped here and
-						// only removed from the name.
-						if (matches2.Count >= 3)
-						{
-							switch (match.Value[0])
-							{
-								case 's':
-									specularOther.X = float.Parse(matches2[0].Groups[1].Value, CultureInfo.InvariantCulture);
-									specularOther.Y = float.Parse(matches2[1].Groups[1].Value, CultureInfo.InvariantCulture);
-									specularOther.Z = float.Parse(matches2[2].Groups[1].Value, CultureInfo.InvariantCulture);
-									break;
-								case 't':
-									transmission.X = float.Parse(matches2[0].Groups[1].Value, CultureInfo.InvariantCulture);
-									transmission.Y = float.Parse(matches2[1].Groups[1].Value, CultureInfo.InvariantCulture);
-									transmission.Z = float.Parse(matches2[2].Groups[1].Value, CultureInfo.InvariantCulture);
-									break;
-							}
-						}
-					}
-
 					xml.WriteAttributeString("name", CleanName(mesh.Name));
 				}
 				else
 				{
-					specularOther = Vector3.Zero;
-					transmission = Vector3.Zero;
-
 					xml.WriteAttributeString("name", mesh.Name);
 				}
 
@@ -197,6 +167,49 @@ namespace ModelViewer
 			xml.WriteEndElement();
 		}
 
+		//......................................................................
+		/// <summary>
+		/// Reads the s(...) and t(...) tags of a mesh's name into specularOther and transmission,
+		/// which the effects of that mesh are written with.
+		/// </summary>
+		private void ReadTags(string name)
+		{
+			// Any mesh whose name has at least one tag has its specular or transmission value
+			// replaced. Values that are not overwritten carry over from earlier meshes, and
+			// both are cleared only when a name has no tags at all.
+			MatchCollection matches = Regex.Matches(name, pattern);
+			if (matches.Count > 0)
+			{
+				foreach (Match match in matches)
+				{
+					MatchCollection matches2 = Regex.Matches(match.Value, @"([0-9]?\.[0-9]+)[,\) ]");
+					// An e(x) tag gives fewer than three numbers, so it is skipped here and
+					// only removed from the name.
+					if (matches2.Count >= 3)
+					{
+						switch (match.Value[0])
+						{
+							case 's':
+								specularOther.X = float.Parse(matches2[0].Groups[1].Value, CultureInfo.InvariantCulture);
+								specularOther.Y = float.Parse(matches2[1].Groups[1].Value, CultureInfo.InvariantCulture);
+								specularOther.Z = float.Parse(matches2[2].Groups[1].Value, CultureInfo.InvariantCulture);
+								break;
+							case 't':
+								transmission.X = float.Parse(matches2[0].Groups[1].Value, CultureInfo.InvariantCulture);
+								transmission.Y = float.Parse(matches2[1].Groups[1].Value, CultureInfo.InvariantCulture);
+								transmission.Z = float.Parse(matches2[2].Groups[1].Value, CultureInfo.InvariantCulture);
+								break;
+						}
+					}
+				}
+			}
+			else
+			{
+				specularOther = Vector3.Zero;
+				transmission = Vector3.Zero;
+			}
+		}
+
 		private string CleanName(string name)
 		{
 			name = Regex.Replace(name, pattern, "");
@@ -215,6 +228,7 @@ namespace ModelViewer
 			int index = 0;
 			foreach (ModelMesh mesh in model.Meshes)
 			{
+				ReadTags(mesh.Name);
 				foreach (Effect effect in mesh.Effects)
 				{
 					if (effectToIndex.ContainsKey(effect))
@@ -235,9 +249,8 @@ namespace ModelViewer
 						WriteAttributeVector(xml, "specular", basicEffect.SpecularColor);
 						xml.WriteAttributeString("shininess", specularPower.ToString());
 
-						// The specular and transmission values written here are whatever the tag
-						// fields held when effects are written. Since WriteMeshes runs later,
-						// these reflect tags read during any earlier export.
+						// The tags of this mesh's name; an effect shared by several meshes takes
+						// those of the first.
 						if (specularOther.LengthSquared() > 0)
 						{
 							WriteAttributeVector(xml, "specularOther", specularOther);
@@ -368,6 +381,8 @@ namespace ModelViewer
 		//......................................................................
 		private void WriteIndices(XmlWriter xml)
 		{
+			indicesToIndex.Clear();
+
 			xml.WriteStartElement("indexbuffers");
 
 			int index = 0;
@@ -376,16 +391,13 @@ namespace ModelViewer
 				foreach (ModelMeshPart part in mesh.MeshParts)
 				{
 					IndexBuffer buffer = part.IndexBuffer;
-					// Unlike the other two dictionaries, this one is not cleared at the start of
-					// an export, so running a second export can reuse stale entries.
 					if (indicesToIndex.ContainsKey(part.IndexBuffer))
 						continue;
 					indicesToIndex[buffer] = index;
 
 					xml.WriteStartElement("indices");
 
-					// 16-bit indices are read as signed shorts, so any value above 32767 is
-					// written as a negative number.
+					// 16-bit indices are unsigned, so they reach 65535.
 					int elemSize = (buffer.IndexElementSize == IndexElementSize.SixteenBits) ? 2 : 4;
 					int indexCnt = buffer.IndexCount;
 
@@ -394,8 +406,8 @@ namespace ModelViewer
 					var sb = new StringBuilder();
 					if (elemSize == 2)
 					{
-						short[] rawData = new short[indexCnt];
-						buffer.GetData<short>(rawData);
+						ushort[] rawData = new ushort[indexCnt];
+						buffer.GetData<ushort>(rawData);
 						for (int ii = 0; ii < indexCnt; ++ii)
 						{
 							sb.Append(rawData[ii].ToString());

@@ -98,8 +98,12 @@ namespace ModelViewer
             timer = Stopwatch.StartNew();
             lastTime = timer.Elapsed;
 
-            // Invalidating on every idle keeps the control redrawing continuously.
-            Forms.Application.Idle += delegate { Invalidate(); };
+            // A timer keeps the control redrawing continuously. Invalidating on every idle starves
+            // the other windows of their paints under Mono.
+            Forms.Timer redraw = new Forms.Timer();
+            redraw.Interval = 15;
+            redraw.Tick += delegate { Invalidate(); };
+            redraw.Start();
 
             // Setup our mouse hooks so we can make rotations
             this.MouseWheel += new Forms.MouseEventHandler(OnMouseWheel);
@@ -139,6 +143,12 @@ namespace ModelViewer
                     ViewSet[0].SetViewport(this.Location, this.Size);
                     break;
                 case ViewTypes.Four:
+                    // Each view takes one quarter of the control.
+                    Drawing.Size half = new Drawing.Size(this.Width / 2, this.Height / 2);
+                    ViewSet[0].SetViewport(this.Location, half);
+                    ViewSet[1].SetViewport(this.Location + new Drawing.Size(half.Width, 0), half);
+                    ViewSet[2].SetViewport(this.Location + new Drawing.Size(0, half.Height), half);
+                    ViewSet[3].SetViewport(this.Location + half, half);
                     break;
             }
         }
@@ -215,6 +225,7 @@ namespace ModelViewer
                 // frames.
                 lineDraw.Clear();
                 lineDraw.Axis(1000, lineColor);
+                GraphicsDevice.Viewport = view.Viewport;
 
                 // Draw the model.
                 foreach (ViewerModel model in Models)

@@ -14,7 +14,7 @@ namespace ModelViewer {
 		}
 
 		[Browsable(false)]
-		public TreeViewer TreeViewer {
+		public TreeViewer.TreeViewer TreeViewer {
 			get { return treeViewer; }
 			set {
 				treeViewer = value;
@@ -398,7 +398,7 @@ namespace ModelViewer {
 
 		// Playback logic --------------------------------------------
 		Stopwatch stopWatch = new Stopwatch();	// used for playback
-		TreeViewer treeViewer;					// currently selected tree
+		TreeViewer.TreeViewer treeViewer;					// currently selected tree
 		float duration = 10.0f;					// time in seconds
 		ClipPlayer currentPlayer = null;		// what we're working with
 		bool playing = false;					// we are playing
