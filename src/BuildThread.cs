@@ -43,7 +43,6 @@ namespace ModelViewer
 
         private void Build()
         {
-            string programDirectory = Path.GetDirectoryName(typeof(BuildThread).Assembly.Location);
             string importer = Path.GetExtension(dialog.FileName).ToLowerInvariant() == ".fbx" ? "FbxImporter" : "XImporter";
 
             ProjectRootElement root = ProjectRootElement.Create();
@@ -53,7 +52,7 @@ namespace ModelViewer
             item.AddMetadata("Name", "Model");
             item.AddMetadata("Importer", importer);
             item.AddMetadata("Processor", "ModelProcessor");
-            root.AddImport(Path.Combine(programDirectory, TargetsFile));
+            root.AddImport(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, TargetsFile));
 
             bool success = new Project(root).Build(dialog);
 
