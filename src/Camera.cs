@@ -21,6 +21,11 @@ namespace ModelViewer
         /// </summary>
         public const double ZoomRate = 0.998;
 
+        /// <summary>
+        /// The closest the eye comes to the target.
+        /// </summary>
+        public const float MinDistance = 0.01f;
+
         public const float FieldOfView = MathHelper.PiOver4;
 
         private Vector3 eye = new Vector3(0, 0, 10);
@@ -88,11 +93,13 @@ namespace ModelViewer
         }
 
         /// <summary>
-        /// Moves the eye toward the target for positive amounts and away for negative ones.
+        /// Moves the eye toward the target for positive amounts and away for negative ones, never
+        /// closer than MinDistance.
         /// </summary>
         public void MouseWheelAction(float amount)
         {
-            eye = target + (eye - target) * (float)Math.Pow(ZoomRate, amount);
+            float distance = Math.Max(Distance * (float)Math.Pow(ZoomRate, amount), MinDistance);
+            eye = target + Vector3.Normalize(eye - target) * distance;
         }
     }
 }
