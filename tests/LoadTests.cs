@@ -122,7 +122,7 @@ namespace ModelViewer.Tests
         /// </summary>
         public static string Variant(string name, Func<string, string> change)
         {
-            string directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            string directory = Path.Combine(Path.GetTempPath(), "ModelViewer.Tests", Guid.NewGuid().ToString());
             Directory.CreateDirectory(directory);
             string file = Path.Combine(directory, name);
             File.WriteAllText(file, change(File.ReadAllText(Ui.Data("Robot.x"))));
