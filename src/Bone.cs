@@ -35,11 +35,6 @@ namespace ModelViewer
             get { return modelBone.Name; }
         }
 
-        public ViewerModel Model
-        {
-            get { return model; }
-        }
-
         public ModelBone ModelBone
         {
             get { return modelBone; }

@@ -48,7 +48,6 @@ namespace ModelViewer
         public Vector3 Up
         {
             get { return up; }
-            set { up = value; }
         }
 
         public float AspectRatio

@@ -9,12 +9,12 @@ using System.IO;
 
 namespace Microsoft.Xna.Framework.Graphics
 {
-    public enum GraphicsProfile { Reach, HiDef }
-    public enum PrimitiveType { TriangleList, LineList }
-    public enum BufferUsage { None, WriteOnly }
-    public enum IndexElementSize { SixteenBits, ThirtyTwoBits }
-    public enum VertexElementFormat { Vector2, Vector3, Color }
-    public enum VertexElementUsage { Position, Normal, TextureCoordinate, Color }
+    public enum GraphicsProfile { Reach }
+    public enum PrimitiveType { LineList }
+    public enum BufferUsage { None }
+    public enum IndexElementSize { SixteenBits }
+    public enum VertexElementFormat { Vector2, Vector3 }
+    public enum VertexElementUsage { Position, Normal, TextureCoordinate }
 
     public interface IGraphicsDeviceService
     {
@@ -42,8 +42,6 @@ namespace Microsoft.Xna.Framework.Graphics
         public int X, Y, Width, Height;
 
         public Viewport(int x, int y, int width, int height) { X = x; Y = y; Width = width; Height = height; }
-
-        public float AspectRatio { get { return Height == 0 ? 0 : (float)Width / Height; } }
     }
 
     public class GraphicsDevice
@@ -204,15 +202,11 @@ namespace Microsoft.Xna.Framework.Graphics
         public VertexElement(int offset, VertexElementFormat elementFormat, VertexElementUsage elementUsage, int usageIndex)
         {
             Offset = offset;
-            VertexElementFormat = elementFormat;
             VertexElementUsage = elementUsage;
-            UsageIndex = usageIndex;
         }
 
         public int Offset { get; private set; }
-        public VertexElementFormat VertexElementFormat { get; private set; }
         public VertexElementUsage VertexElementUsage { get; private set; }
-        public int UsageIndex { get; private set; }
     }
 
     public struct VertexPositionColor

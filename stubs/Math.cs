@@ -150,12 +150,10 @@ namespace Microsoft.Xna.Framework
     public static class MathHelper
     {
         public const float Pi = (float)Math.PI;
-        public const float PiOver2 = Pi / 2;
         public const float PiOver4 = Pi / 4;
 
         public static float ToDegrees(float radians) { return radians * 180 / Pi; }
         public static float ToRadians(float degrees) { return degrees * Pi / 180; }
-        public static float Clamp(float value, float min, float max) { return Math.Max(min, Math.Min(max, value)); }
     }
 
     [Serializable]

@@ -87,7 +87,7 @@ namespace ModelViewer.Tests
             Ui.Open(form, Ui.Data("Robot.x"));
             ModelViewerControl viewer = Ui.Find<ModelViewerControl>(form, "modelViewerControl");
             ViewerModel model = viewer.Models[0];
-            model.Rotation = new Vector3(MathHelper.PiOver2, 0, 0);
+            model.Rotation = new Vector3(MathHelper.ToRadians(90), 0, 0);
             model.Translation = new Vector3(5, 0, 0);
             viewer.Refresh();
 
