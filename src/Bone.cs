@@ -8,17 +8,13 @@ namespace ModelViewer
     /// A bone of a ViewerModel. Its adjustment (scale, rotation, translation) applies on top of its
     /// current pose, in its own space, so the bones below it follow.
     /// </summary>
-    public class Bone : IPlaceable
+    public class Bone : Placeable
     {
         private ViewerModel model;
         private ModelBone modelBone;
         private Bone parent;
         private List<Bone> children = new List<Bone>();
         private Matrix pose;
-        private Vector3 rotation = Vector3.Zero;
-        private Vector3 translation = Vector3.Zero;
-        private Vector3 scale = Vector3.One;
-        private bool enabled = true;
 
         public Bone(ViewerModel model, ModelBone modelBone, Bone parent)
         {
@@ -66,39 +62,14 @@ namespace ModelViewer
         {
             get
             {
-                return Matrix.CreateScale(scale) * Matrix.CreateFromYawPitchRoll(rotation.Y, rotation.X, rotation.Z) *
-                    Matrix.CreateTranslation(translation) * pose;
+                return Adjustment * pose;
             }
-        }
-
-        public Vector3 Rotation
-        {
-            get { return rotation; }
-            set { rotation = value; }
-        }
-
-        public Vector3 Translation
-        {
-            get { return translation; }
-            set { translation = value; }
-        }
-
-        public Vector3 Scale
-        {
-            get { return scale; }
-            set { scale = value; }
-        }
-
-        public bool Enabled
-        {
-            get { return enabled; }
-            set { enabled = value; }
         }
 
         /// <summary>
         /// Resets the whole model that the bone belongs to.
         /// </summary>
-        public void ResetAll()
+        public override void ResetAll()
         {
             model.ResetAll();
         }
@@ -106,9 +77,9 @@ namespace ModelViewer
         /// <summary>
         /// Enables or disables this bone and every bone below it.
         /// </summary>
-        public void SetEnabled(bool enable)
+        public override void SetEnabled(bool enable)
         {
-            enabled = enable;
+            Enabled = enable;
             foreach (Bone child in children)
                 child.SetEnabled(enable);
         }

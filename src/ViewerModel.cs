@@ -10,7 +10,7 @@ namespace ModelViewer
     /// A loaded model as the viewer shows it: its bones, meshes and animations, and its own
     /// placement in the scene.
     /// </summary>
-    public class ViewerModel : IPlaceable
+    public class ViewerModel : Placeable
     {
         private string name;
         private Model model;
@@ -18,10 +18,6 @@ namespace ModelViewer
         private List<Mesh> meshes = new List<Mesh>();
         private List<ClipPlayer> clipPlayers = new List<ClipPlayer>();
         private Dictionary<Effect, string> effectNames = new Dictionary<Effect, string>();
-        private Vector3 rotation = Vector3.Zero;
-        private Vector3 translation = Vector3.Zero;
-        private Vector3 scale = Vector3.One;
-        private bool enabled = true;
         private bool drawBones = false;
 
         public ViewerModel(string name, Model model)
@@ -98,30 +94,6 @@ namespace ModelViewer
             set { drawBones = value; }
         }
 
-        public Vector3 Rotation
-        {
-            get { return rotation; }
-            set { rotation = value; }
-        }
-
-        public Vector3 Translation
-        {
-            get { return translation; }
-            set { translation = value; }
-        }
-
-        public Vector3 Scale
-        {
-            get { return scale; }
-            set { scale = value; }
-        }
-
-        public bool Enabled
-        {
-            get { return enabled; }
-            set { enabled = value; }
-        }
-
         /// <summary>
         /// The effect's own name, or where it has none, one unique within the model.
         /// </summary>
@@ -133,7 +105,7 @@ namespace ModelViewer
         /// <summary>
         /// Puts the model and each of its bones back to identity, enabled.
         /// </summary>
-        public void ResetAll()
+        public override void ResetAll()
         {
             foreach (IPlaceable placeable in new List<IPlaceable>(bones) { this })
             {
@@ -144,9 +116,9 @@ namespace ModelViewer
             }
         }
 
-        public void SetEnabled(bool enable)
+        public override void SetEnabled(bool enable)
         {
-            enabled = enable;
+            Enabled = enable;
         }
 
         /// <summary>
@@ -155,8 +127,7 @@ namespace ModelViewer
         /// </summary>
         public Matrix[] GetAbsoluteTransforms()
         {
-            Matrix world = Matrix.CreateScale(scale) * Matrix.CreateFromYawPitchRoll(rotation.Y, rotation.X, rotation.Z) *
-                Matrix.CreateTranslation(translation);
+            Matrix world = Adjustment;
             Matrix[] transforms = new Matrix[bones.Count];
             for (int i = 0; i < bones.Count; i++)
             {
@@ -193,7 +164,7 @@ namespace ModelViewer
         /// </summary>
         public void Draw(GraphicsDevice device, Camera camera, LineDraw lineDraw)
         {
-            if (!enabled)
+            if (!Enabled)
                 return;
 
             Matrix[] transforms = GetAbsoluteTransforms();

@@ -56,6 +56,8 @@ namespace ModelViewer.Tests
 
             string xml = Path.ChangeExtension(file, ".xml");
             Assert.True(new ModelExporter(Load(file)).Export(xml));
+            // The mesh has no material list: its one effect has no name of its own.
+            Assert.Equal("Effect1", (string)XElement.Load(xml).Element("effects").Element("effect").Attribute("name"));
             string indices = (string)XElement.Load(xml).Element("indexbuffers").Element("indices").Attribute("i");
             Assert.EndsWith("32997 32998 32999 ", indices);
             Assert.DoesNotContain("-", indices);
