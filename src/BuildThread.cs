@@ -15,7 +15,7 @@ namespace ModelViewer
         /// <summary>
         /// The content pipeline's targets file, beside the program.
         /// </summary>
-        public const string TargetsFile = "ContentPipeline.targets";
+        private const string TargetsFile = "ContentPipeline.targets";
 
         private BuildDlg dialog;
         private string outputDirectory;
