@@ -80,6 +80,8 @@ namespace ModelViewer {
         long lastTime = 0;
         bool updating = false;
         LinkedList<Jog> activeJogs = new LinkedList<Jog>();
+        // The item whose transform the spinners show and write to.
+        IPlaceable shownPlaceable = null;
 
         public AdjustControls() {
             InitializeComponent();
@@ -116,6 +118,10 @@ namespace ModelViewer {
         }
 
         public void UpdateObserver() {
+            // Running jogs end first, so each baseline goes back to the item it was swinging
+            // and not into the newly selected one.
+            foreach (Jog jog in activeJogs) jog.Update(Jog.JogDuration);
+            activeJogs.Clear();
             UpdateUI();
         }
 
@@ -141,6 +147,7 @@ namespace ModelViewer {
             updating = true;
 
             IPlaceable placeable = Placeable;
+            shownPlaceable = placeable;
             // A selected mesh takes priority, so the transform fields stay disabled while a mesh
             // is selected.
             bool isPlaceable = placeable != null && treeViewer.SelectedMesh == null;
@@ -273,8 +280,8 @@ namespace ModelViewer {
                 scale.Z = (float)scaleZ.Value;
             }
 
-            if (Placeable != null) {
-                IPlaceable p = Placeable;
+            if (shownPlaceable != null) {
+                IPlaceable p = shownPlaceable;
                 p.Translation = translation;
                 p.Rotation = rotation;
                 p.Scale = scale;

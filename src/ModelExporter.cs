@@ -63,9 +63,10 @@ namespace ModelViewer
 			textureIndex = 1;
 			textures.Clear();
 
+			FileStream fs = null;
 			try
 			{
-				FileStream fs = new FileStream(fileName, FileMode.Create);
+				fs = new FileStream(fileName, FileMode.Create);
 				XmlTextWriter xml = new XmlTextWriter(fs, Encoding.UTF8);
 
 				//The subset parser expects this indentation style, and we
@@ -97,8 +98,8 @@ namespace ModelViewer
 
 				MessageBox.Show(e.ToString(), "Error writing export file.", MessageBoxButtons.OK,
 					MessageBoxIcon.Error);
-				// The stream stays unclosed on this path, so a partly written file may remain
-				// locked until it is collected.
+				if (fs != null)
+					fs.Close();
 				return false;
 			}
 
@@ -152,11 +153,9 @@ namespace ModelViewer
 
 				xml.WriteAttributeString("bone", mesh.ParentBone.Index.ToString());
 
-				// Floats are joined using the current culture, so the decimal separator follows
-				// the machine's locale. The numbers go out as centre X, Y, Z followed by the
-				// radius.
-				string bs = mesh.BoundingSphere.Center.X + " " + mesh.BoundingSphere.Center.Y + " " +
-					mesh.BoundingSphere.Center.Z + " " + mesh.BoundingSphere.Radius;
+				// The numbers go out as centre X, Y, Z followed by the radius.
+				string bs = String.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3}", mesh.BoundingSphere.Center.X,
+					mesh.BoundingSphere.Center.Y, mesh.BoundingSphere.Center.Z, mesh.BoundingSphere.Radius);
 				xml.WriteAttributeString("bounding-sphere", bs);
 
 				WriteMeshParts(xml, mesh);
@@ -243,11 +242,11 @@ namespace ModelViewer
 						BasicEffect basicEffect = effect as BasicEffect;
 						float specularPower = basicEffect.SpecularPower;
 
-						xml.WriteAttributeString("alpha", basicEffect.Alpha.ToString());
+						xml.WriteAttributeString("alpha", basicEffect.Alpha.ToString(CultureInfo.InvariantCulture));
 						WriteAttributeVector(xml, "diffuse", basicEffect.DiffuseColor);
 						WriteAttributeVector(xml, "emissive", basicEffect.EmissiveColor);
 						WriteAttributeVector(xml, "specular", basicEffect.SpecularColor);
-						xml.WriteAttributeString("shininess", specularPower.ToString());
+						xml.WriteAttributeString("shininess", specularPower.ToString(CultureInfo.InvariantCulture));
 
 						// The tags of this mesh's name; an effect shared by several meshes takes
 						// those of the first.
@@ -353,18 +352,18 @@ namespace ModelViewer
 						int offset = i * elemCnt;
 
 						xml.WriteStartElement("v");
-						xml.WriteAttributeString("v", data[offset] + " " + data[offset + 1] + " " + data[offset + 2]);
+						xml.WriteAttributeString("v", String.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", data[offset], data[offset + 1], data[offset + 2]));
 
 						if (normalOffset >= 0)
 						{
 							int normOffset = offset + normalOffset;
-							xml.WriteAttributeString("n", data[normOffset] + " " + data[normOffset + 1] + " " + data[normOffset + 2]);
+							xml.WriteAttributeString("n", String.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", data[normOffset], data[normOffset + 1], data[normOffset + 2]));
 						}
 
 						if (texOffset >= 0)
 						{
 							int texOffset2 = offset + texOffset;
-							xml.WriteAttributeString("t", data[texOffset2] + " " + data[texOffset2 + 1]);
+							xml.WriteAttributeString("t", String.Format(CultureInfo.InvariantCulture, "{0} {1}", data[texOffset2], data[texOffset2 + 1]));
 						}
 
 						xml.WriteEndElement();				//end v
@@ -465,17 +464,19 @@ namespace ModelViewer
 		private void WriteAttributeMatrix(XmlWriter xml, string name, Matrix matrix)
 		{
 			// The matrix is written transposed, column by column: M11 M21 M31 M41 and so on.
-			string matrixData = matrix.M11 + " " + matrix.M21 + " " + matrix.M31 + " " + matrix.M41 + " " +
-				matrix.M12 + " " + matrix.M22 + " " + matrix.M32 + " " + matrix.M42 + " " +
-				matrix.M13 + " " + matrix.M23 + " " + matrix.M33 + " " + matrix.M43 + " " +
-				matrix.M14 + " " + matrix.M24 + " " + matrix.M34 + " " + matrix.M44;
+			string matrixData = String.Format(CultureInfo.InvariantCulture,
+				"{0} {1} {2} {3} {4} {5} {6} {7} {8} {9} {10} {11} {12} {13} {14} {15}",
+				matrix.M11, matrix.M21, matrix.M31, matrix.M41,
+				matrix.M12, matrix.M22, matrix.M32, matrix.M42,
+				matrix.M13, matrix.M23, matrix.M33, matrix.M43,
+				matrix.M14, matrix.M24, matrix.M34, matrix.M44);
 
 			xml.WriteAttributeString(name, matrixData);
 		}
 
 		private void WriteAttributeVector(XmlWriter xml, string name, Vector3 vector)
 		{
-			xml.WriteAttributeString(name, vector.X + " " + vector.Y + " " + vector.Z);
+			xml.WriteAttributeString(name, String.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", vector.X, vector.Y, vector.Z));
 		}
 	}
 }

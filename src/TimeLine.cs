@@ -158,6 +158,9 @@ namespace ModelViewer {
 				string str = currentPlayer.Position.ToString("F2");
 				graphics.DrawString(str, myFont, brush, new PointF(curTimeX, 0));
 			}
+			myFont.Dispose();
+			pen.Dispose();
+			brush.Dispose();
 		}
 
 		// Play control ----------------------------------------------

@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -86,6 +89,24 @@ namespace ModelViewer.Tests
             Ui.Find<Button>(form, "buttonResetAll").PerformClick();
             LoadTests.AssertNear(new Vector3(1, 2, 0), Drawn());
             Assert.Equal(Vector3.Zero, model.Translation);
+            form.Close();
+        }
+
+        [Fact]
+        public void AJogRunningWhenTheSelectionChangesEndsOnItsOwnItem()
+        {
+            Set("tranX", 3);
+            Select(model.Bones[1]);
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Ui.Find<PictureBox>(form, "jogTX"), new object[] { EventArgs.Empty });
+            Stopwatch watch = Stopwatch.StartNew();
+            Ui.Pump(() => watch.ElapsedMilliseconds > 100);
+            Select(model);
+            Ui.Pump(() => watch.ElapsedMilliseconds > 1300);
+
+            Assert.Equal(Vector3.Zero, model.Bones[1].Translation);
+            Assert.Equal(new Vector3(3, 0, 0), model.Translation);
+            Assert.Equal(3, Ui.Find<NumericSpinner>(form, "tranX").Value);
             form.Close();
         }
 

@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Xml.Linq;
 using Xunit;
 
@@ -40,6 +42,25 @@ namespace ModelViewer.Tests
 
             Assert.True(exporter.Export(file));
             Assert.Equal(first, File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void NumbersAreWrittenWithAPointWhateverTheCulture()
+        {
+            string file = LoadTests.Variant("Point.x", text => text.Replace("0.0,2.0,0.0,1.0;;", "0.0,2.5,0.0,1.0;;"));
+            ModelExporter exporter = new ModelExporter(Load(file));
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.True(exporter.Export(Path.ChangeExtension(file, ".xml")));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            XElement xml = XElement.Load(Path.ChangeExtension(file, ".xml"));
+            Assert.Equal("1 0 0 0 0 1 0 2.5 0 0 1 0 0 0 0 1", (string)xml.Element("bones").Elements().Last().Attribute("transform"));
         }
 
         [Fact]
