@@ -181,22 +181,22 @@ namespace ModelViewer
 			{
 				foreach (Match match in matches)
 				{
-					MatchCollection matches2 = Regex.Matches(match.Value, @"([0-9]?\.[0-9]+)[,\) ]");
+					MatchCollection numberMatches = Regex.Matches(match.Value, @"([0-9]?\.[0-9]+)[,\) ]");
 					// An e(x) tag gives fewer than three numbers, so it is skipped here and
 					// only removed from the name.
-					if (matches2.Count >= 3)
+					if (numberMatches.Count >= 3)
 					{
 						switch (match.Value[0])
 						{
 							case 's':
-								specularOther.X = float.Parse(matches2[0].Groups[1].Value, CultureInfo.InvariantCulture);
-								specularOther.Y = float.Parse(matches2[1].Groups[1].Value, CultureInfo.InvariantCulture);
-								specularOther.Z = float.Parse(matches2[2].Groups[1].Value, CultureInfo.InvariantCulture);
+								specularOther.X = float.Parse(numberMatches[0].Groups[1].Value, CultureInfo.InvariantCulture);
+								specularOther.Y = float.Parse(numberMatches[1].Groups[1].Value, CultureInfo.InvariantCulture);
+								specularOther.Z = float.Parse(numberMatches[2].Groups[1].Value, CultureInfo.InvariantCulture);
 								break;
 							case 't':
-								transmission.X = float.Parse(matches2[0].Groups[1].Value, CultureInfo.InvariantCulture);
-								transmission.Y = float.Parse(matches2[1].Groups[1].Value, CultureInfo.InvariantCulture);
-								transmission.Z = float.Parse(matches2[2].Groups[1].Value, CultureInfo.InvariantCulture);
+								transmission.X = float.Parse(numberMatches[0].Groups[1].Value, CultureInfo.InvariantCulture);
+								transmission.Y = float.Parse(numberMatches[1].Groups[1].Value, CultureInfo.InvariantCulture);
+								transmission.Z = float.Parse(numberMatches[2].Groups[1].Value, CultureInfo.InvariantCulture);
 								break;
 						}
 					}
@@ -362,8 +362,8 @@ namespace ModelViewer
 
 						if (texOffset >= 0)
 						{
-							int texOffset2 = offset + texOffset;
-							xml.WriteAttributeString("t", String.Format(CultureInfo.InvariantCulture, "{0} {1}", data[texOffset2], data[texOffset2 + 1]));
+							int texCoordOffset = offset + texOffset;
+							xml.WriteAttributeString("t", String.Format(CultureInfo.InvariantCulture, "{0} {1}", data[texCoordOffset], data[texCoordOffset + 1]));
 						}
 
 						xml.WriteEndElement();				//end v
