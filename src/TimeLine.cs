@@ -129,10 +129,10 @@ namespace ModelViewer {
 			float last = x - size.Width;
 
 			// Ticks with labels
-			for (int sec2 = 0; sec2 <= duration; ++sec2) {
-				x = SecToX(sec2);
+			for (int second = 0; second <= duration; ++second) {
+				x = SecToX(second);
 				graphics.DrawLine(pen, x, baseline, x, baseline - longTickLen);
-				string txt = sec2.ToString();
+				string txt = second.ToString();
 				size = graphics.MeasureString(txt, myFont);
 				if (x + size.Width / 2 < last)
 					graphics.DrawString(txt, myFont, brush, new PointF(x - size.Width / 2,
@@ -140,12 +140,12 @@ namespace ModelViewer {
 
 				// Short ticks
 				for (int i = 1; i < numTicks; ++i) {
-					float offset = (float)i / (float)numTicks;
+					float offset = (float)i / numTicks;
 					// Stops short ticks from running past a duration that is not a whole number of
 					// seconds.
-					if (sec2 + offset > duration)
+					if (second + offset > duration)
 						break;
-					x = SecToX(sec2 + offset);
+					x = SecToX(second + offset);
 					graphics.DrawLine(pen, x, baseline, x, baseline - shortTickLen);
 				}
 			}
