@@ -281,10 +281,9 @@ namespace ModelViewer {
             }
 
             if (shownPlaceable != null) {
-                IPlaceable p = shownPlaceable;
-                p.Translation = translation;
-                p.Rotation = rotation;
-                p.Scale = scale;
+                shownPlaceable.Translation = translation;
+                shownPlaceable.Rotation = rotation;
+                shownPlaceable.Scale = scale;
             }
 
             updating = false;
